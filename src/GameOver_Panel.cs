@@ -20,6 +20,7 @@ public class GameOver_Panel : PanelCore{
     {
         // The score is read once, when the panel wakes.
         CurrentScore.text = GameController.instance.score.ToString();
+        BestScore.text = PlayerPrefs.GetInt("BestScore").ToString();
         ActiveButton(ReplayBtn, null).click = my =>
         {
             OnClickReplay();

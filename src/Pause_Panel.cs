@@ -59,7 +59,7 @@ public class Pause_Panel : PanelCore
 
     void OnClickMusic()
     {
-
+        SoundManager.instance.Mute();
     }
 
     void OnClickMore()
