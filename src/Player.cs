@@ -53,8 +53,8 @@ public class Player : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unknown IDs leave the stats unchanged. Cases 6 and 7 multiply the current speed, so from 12
-	/// they give 13.2 and 15.
+	/// Unknown IDs leave the stats unchanged. Cases 6 and 7 are 1.1 and 1.25 times the others' 12,
+	/// so 13.2 and 15 whatever was worn before.
 	/// </summary>
 	public void SwitchNumber(int num) {//切换不同的小鸟的
 		switch(num) {
@@ -95,13 +95,13 @@ public class Player : MonoBehaviour {
 			speed = 12;
 			break;
 		case 6:
-			speed *= 1.1f;
+			speed = 12 * 1.1f;
 			shield.SetActive (false);
 			DeadNumber = 1;
 			coinNumber = 1;
 			break;
 		case 7:
-			speed *= 1.25f;
+			speed = 12 * 1.25f;
 			shield.SetActive (false);
 			DeadNumber = 1;
 			coinNumber = 1;

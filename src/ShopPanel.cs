@@ -132,6 +132,7 @@ public class ShopPanel : PanelCore
                 // 先判断 做减法 再购买 再出提示
                 GameController.instance.Coin -= good.price;
                 good.IsBuy = true;
+                LeftNumber--;
                 // Buy is saved under the good's number, the same key OnAwake reads back.
                 PlayerPrefs.SetInt(good.number.ToString(), good.Buy);
                 PlayerPrefs.Save();
