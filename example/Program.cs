@@ -44,13 +44,15 @@ public static class Program
             Host.Click(target);
         else if (words[0] == "send" && words.Length == 3)
         {
-            var receivers = target.GetComponents<MonoBehaviour>().Where(b => b.GetType().GetMethod(words[2], BindingFlags.Public | BindingFlags.Instance) != null).ToList();
+            var receivers = target.GetComponents<MonoBehaviour>()
+                .Select(b => (b, method: b.GetType().GetMethod(words[2], BindingFlags.Public | BindingFlags.Instance)))
+                .Where(r => r.method != null).ToList();
             if (receivers.Count == 0)
             {
                 Console.WriteLine("no method " + words[2] + " on " + words[1]);
                 return;
             }
-            receivers.ForEach(b => b.GetType().GetMethod(words[2]).Invoke(b, null));
+            receivers.ForEach(r => r.method.Invoke(r.b, null));
         }
         else if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
         {
