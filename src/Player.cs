@@ -124,7 +124,7 @@ public class Player : MonoBehaviour {
 		// This runs even at timeScale 0, so the first tap off the UI hides the store button and
 		// starts time.
 		if (Input.GetMouseButtonDown (0)) {
-			if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject (Input.GetTouch (0).fingerId)) {
+			if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject (fingerId)) {
 				Debug.Log ("当前触摸在UI上");
 				if (PlayerPrefs.GetInt ("game")== 0) {
 					PlayerPrefs.SetInt ("game", 0);      //防止触碰到ＵＩ按钮使游戏开始
@@ -168,8 +168,8 @@ public class Player : MonoBehaviour {
 	}
     //碰撞回调
 	void OnCollisionStay2D(Collision2D coll) {//碰到时不间断执行的回调
-		if (coll.transform.tag == "Rope") {
-			ChangeDirection();//s什么时候碰到Rope什么时候改变方向
+		if (coll.transform.tag == "Rope" && (coll.transform.position.y > transform.position.y) == (direction == Vector3.up)) {
+			ChangeDirection();// Only while heading into the rope, so more stays in a frame turn it once
 		}
 		
 		

@@ -115,7 +115,7 @@ public class ShopPanel : PanelCore
             // 改变人物的精灵
             player.GetComponent<SpriteRenderer>().sprite = img.gameObject.transform.parent.transform.Find("Image/bird").GetComponent<Image>().sprite;
             // 改变之前的穿戴状态
-            Last.isWear = false;
+            if (Last != null) Last.isWear = false;
             Last = good;
             good.isWear = true;
             good.gameObject.transform.Find("buy/Text").gameObject.SetActive(true);

@@ -21,6 +21,11 @@ public class GameTests : Play
         Assert.Equal(1, Time.timeScale);
         Assert.Null(GameObject.Find("Hint").GetComponent<Text>());
         Assert.Null(GameObject.Find("Game_Panel/ShopBtn"));
+
+        Host.mobile = false;
+        Load("Game");
+        Tap();
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -37,6 +42,12 @@ public class GameTests : Play
             Run(1 / 60f);
         Assert.True(Player.facingUp);
         Assert.True(Player.transform.position.y < -3.5f);
+
+        for (int i = 0; i < 60 && Player.transform.position.y < 3.7f; i++)
+            Run(1 / 60f);
+        Tap();
+        Run(0.3f);
+        Assert.True(Player.transform.position.y < 3);
     }
 
     [Fact]

@@ -18,6 +18,7 @@ public abstract class Play
         PlayerPrefs.DeleteAll();
         Manager_Sound.GetInstance().mute = false;
         Host.quit = false;
+        Host.mobile = true;
     }
 
     protected static void Load(string scene)
