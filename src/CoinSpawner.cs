@@ -16,7 +16,7 @@ public class CoinSpawner : MonoBehaviour {
 		SpawnCoin();
 	}
 	public void SpawnCoin() {
-        GameObject cloneCoin = Instantiate(coin) as GameObject;
+        GameObject cloneCoin = Instantiate(coin);
         // Sides alternate. The first coin goes to +yPosition because isTop starts false, the next
         // to -yPosition.
         if (isTop)

@@ -40,8 +40,8 @@ public class GoodInfo : MonoBehaviour {
 		{
 			_isBuy = value;
 			buy = 1;
-			transform.gameObject.transform.Find ("buy/Text").gameObject.SetActive (true);
-			transform.gameObject.transform.Find("buy/Price").gameObject.SetActive(false);
+			transform.Find ("buy/Text").gameObject.SetActive (true);
+			transform.Find("buy/Price").gameObject.SetActive(false);
 			// sprites[1] is the bought, not-worn look and sprites[0] the worn one, so both entries
 			// are needed.
 			transform.Find ("buy").gameObject.GetComponent<Image>().sprite = sprites[1];
@@ -60,14 +60,14 @@ public class GoodInfo : MonoBehaviour {
 			if (_isWear)
 			{
 
-				transform.gameObject.transform.Find ("buy/Text").gameObject.SetActive (true);
-				transform.gameObject.transform.Find ("buy/Price").gameObject.SetActive (false);
+				transform.Find ("buy/Text").gameObject.SetActive (true);
+				transform.Find ("buy/Price").gameObject.SetActive (false);
 				transform.Find ("buy").gameObject.GetComponent<Image> ().sprite = sprites [0];
 			}
 			else
 			{
-				transform.gameObject.transform.Find ("buy/Text").gameObject.SetActive (true);
-				transform.gameObject.transform.Find ("buy/Price").gameObject.SetActive (false);
+				transform.Find ("buy/Text").gameObject.SetActive (true);
+				transform.Find ("buy/Price").gameObject.SetActive (false);
 				transform.Find ("buy").gameObject.GetComponent<Image> ().sprite = sprites [1];
 			}
 		}
@@ -78,8 +78,8 @@ public class GoodInfo : MonoBehaviour {
 		if (buy == 1)
 		{
 			IsBuy = true;
-			transform.gameObject.transform.Find ("buy/Text").gameObject.SetActive (true);
-			transform.gameObject.transform.Find("buy/Price").gameObject.SetActive(false);
+			transform.Find ("buy/Text").gameObject.SetActive (true);
+			transform.Find("buy/Price").gameObject.SetActive(false);
 		}
 	}
 

@@ -59,7 +59,7 @@ public class Open_Panel : PanelCore
 
 
         // 广告 记录
-        firstTime = System.DateTime.Now.ToShortDateString().ToString();
+        firstTime = System.DateTime.Now.ToShortDateString();
         days = PlayerPrefs.GetInt("day");
         print("天数：" + days);
 

@@ -246,7 +246,7 @@ public class Player : MonoBehaviour {
     
     	// Each coin adds coinNumber (1 to 3 by bird) and spawns exactly one replacement coin.
     	if(coll.transform.tag == "Coin"  && !isDead) {
-          	GameObject cloneText = Instantiate(coinText, coll.transform.position + new Vector3(0.8f, 0.5f, 0f), Quaternion.identity) as GameObject;
+          	GameObject cloneText = Instantiate(coinText, coll.transform.position + new Vector3(0.8f, 0.5f, 0f), Quaternion.identity);
 			cloneText.GetComponent<TextMesh>().text = "+" + coinNumber;
             cloneText.transform.localScale =Vector3.zero;
 			// The popup grows for 0.5 s, shrinks over the next 0.5 s, and is destroyed at 1.5 s.
@@ -269,7 +269,7 @@ public class Player : MonoBehaviour {
 
 			if(index == 1)
 			{
-				GameObject cloneText = Instantiate(coinText, coll.transform.position + new Vector3(0.8f, 0.5f, 0f), 					Quaternion.identity) as GameObject;
+				GameObject cloneText = Instantiate(coinText, coll.transform.position + new Vector3(0.8f, 0.5f, 0f), Quaternion.identity);
 				// Boxes always add 3, whatever coinNumber is.
 				cloneText.GetComponent<TextMesh>().text = "+" + 3;
 

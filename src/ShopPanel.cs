@@ -62,7 +62,7 @@ public class ShopPanel : PanelCore
             }
             // The worn good is found by comparing the player's current sprite with each good's
             // preview sprite, so Last stays unset if none matches.
-            if (player.GetComponent<SpriteRenderer>().sprite == good.gameObject.transform.Find("Image/bird").GetComponent<Image>().sprite)
+            if (player.GetComponent<SpriteRenderer>().sprite == good.transform.Find("Image/bird").GetComponent<Image>().sprite)
             {
                 good.isWear = true;
                 Last = good;
@@ -113,13 +113,13 @@ public class ShopPanel : PanelCore
             // 已经购买 则 更改当前的穿戴的
 
             // 改变人物的精灵
-            player.GetComponent<SpriteRenderer>().sprite = img.gameObject.transform.parent.transform.Find("Image/bird").GetComponent<Image>().sprite;
+            player.GetComponent<SpriteRenderer>().sprite = img.transform.parent.Find("Image/bird").GetComponent<Image>().sprite;
             // 改变之前的穿戴状态
             if (Last != null) Last.isWear = false;
             Last = good;
             good.isWear = true;
-            good.gameObject.transform.Find("buy/Text").gameObject.SetActive(true);
-            good.gameObject.transform.Find("buy/Price").gameObject.SetActive(false);
+            good.transform.Find("buy/Text").gameObject.SetActive(true);
+            good.transform.Find("buy/Price").gameObject.SetActive(false);
             // The chosen skin number is saved under "wearing" so the choice survives a restart.
             player.GetComponent<Player>().SwitchNumber(good.number);
             PlayerPrefs.SetInt("wearing", good.number);
