@@ -8,9 +8,9 @@ public class Obstacle : MonoBehaviour {
 
 	void Start() {
 		// Spawns at or left of the first spawn x fly right. All others fly left and are mirrored.
-		float isRight = ObstacleSpawner.instance.spawnValue.xPosition[0];
+		float firstSpawnX = ObstacleSpawner.instance.spawnValue.xPosition[0];
 
-        if (transform.position.x <= isRight) {
+        if (transform.position.x <= firstSpawnX) {
 			GetComponent<Rigidbody2D>().velocity = speed * Vector3.right;
 		   }
 		else {

@@ -18,7 +18,7 @@ public class ObstacleSpawner : MonoBehaviour {
 	public Player player;
 	private int CountBird;
     //记录在限时喷出的的鸟的数量
-	private int length; 
+	private int end; 
 	private int start;
 	void Awake() {
 		instance = this;
@@ -53,15 +53,15 @@ public class ObstacleSpawner : MonoBehaviour {
 			// pick 2-3, so at least 4 entries are needed.
 			if (CountBird > 13) {
 				start = 2;
-				length =4;
+				end =4;
 		
 			}else {
 				start = 0;
-				length = 3;
+				end = 3;
 			}
 
             
-			GameObject go = Instantiate (obstacle [Random.Range (start, length)], spawnPosition, spawnRotation);//产生随机障害物鸟
+			GameObject go = Instantiate (obstacle [Random.Range (start, end)], spawnPosition, spawnRotation);//产生随机障害物鸟
       
 		
 			go.transform.Rotate (new Vector3 (0f, 180f, 0f));//挡板表面成像

@@ -24,13 +24,13 @@ public class Open_Panel : PanelCore
 
         // The stored "volume" value is inverted: 0 means sound on and 1 means muted, so a fresh
         // install with no key reads 0 and starts with sound.
-        float a = PlayerPrefs.GetFloat("volume");
-        print("volume" + a);
+        float volume = PlayerPrefs.GetFloat("volume");
+        print("volume" + volume);
         foreach (var audio in audios)
         {
             // Every AudioSource on the SoundManager object is set fully on or fully off; no
             // partial volume is kept.
-            if (a == 0)
+            if (volume == 0)
             {
                 audio.volume = 1;
             }
@@ -39,7 +39,7 @@ public class Open_Panel : PanelCore
                 audio.volume = 0;
             }
         }
-        if (a == 0)
+        if (volume == 0)
         {
             isSound = true;
             no.SetActive(false);
